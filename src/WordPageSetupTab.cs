@@ -374,6 +374,7 @@ namespace Mirilix.Tab {
             this.m_textBoxHeight.BackgroundImage = null;
             this.m_textBoxHeight.Font = null;
             this.m_textBoxHeight.Name = "textBoxHeight";
+            this.m_textBoxHeight.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.m_numericTextBoxOnly_KeyPress);
             // 
             // m_textBoxWidth
             // 
@@ -383,6 +384,7 @@ namespace Mirilix.Tab {
             this.m_textBoxWidth.BackgroundImage = null;
             this.m_textBoxWidth.Font = null;
             this.m_textBoxWidth.Name = "textBoxWidth";
+            this.m_textBoxWidth.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.m_numericTextBoxOnly_KeyPress);
             // 
             // m_labelHeightInches
             // 
@@ -627,8 +629,8 @@ namespace Mirilix.Tab {
                 m_comboBoxPageSetup.Items.Add(new PageSetupListItem(pbPageSetupTypeEnu.pbCustom,  "Custom",       -1, false));
 
                 //the active document may not have knowledge of the most recently added pages so this ensures up-to-date list
-                string[] strGlobals = m_pageSetup.GlobalPageSetupNames;
                 m_pageSetup.LoadGlobalPageSetups(m_oPlugin.GetActiveDoc());
+                string[] strGlobals = m_pageSetup.GlobalPageSetupNames;
 
                 // Global entries are added in the order of the names array, so the first global
                 // name lands at combo index 2.
