@@ -71,6 +71,10 @@ namespace Example {
         [STAThread]
         static void Main () {
             Application.EnableVisualStyles();
+            // As a host does, an add-in's failure is reported and the window stays.
+            Application.ThreadException += delegate(object sender, System.Threading.ThreadExceptionEventArgs e) {
+                MessageBox.Show(e.Exception.Message, "Word (stand-in)");
+            };
             Application.Run(new WordWindow());
         }
     }

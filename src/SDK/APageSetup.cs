@@ -105,7 +105,7 @@ namespace Mirilix.SDK {
             m_globalNames = Array.ConvertAll(files, Path.GetFileNameWithoutExtension);
             Array.Sort(m_globalNames, StringComparer.OrdinalIgnoreCase);
 
-            string defaultFile = Path.Combine(folder, DefaultFile);
+            string defaultFile = DefaultPageSetupFile(doc.AppName);
             m_defaultPageSetup = File.Exists(defaultFile) ? File.ReadAllText(defaultFile).Trim() : "";
         }
 
@@ -157,11 +157,11 @@ namespace Mirilix.SDK {
         public void DeleteGlobal (ANativeDoc doc, string name) {
             File.Delete(GlobalFile(doc.AppName, name));
             if(name == m_defaultPageSetup)
-                File.Delete(Path.Combine(GlobalFolder(doc.AppName), DefaultFile));
+                File.Delete(DefaultPageSetupFile(doc.AppName));
         }
 
         public void SetDefaultPageSetup (ANativeDoc doc, string name) {
-            File.WriteAllText(Path.Combine(GlobalFolder(doc.AppName), DefaultFile), name);
+            File.WriteAllText(DefaultPageSetupFile(doc.AppName), name);
         }
 
         /// <summary>
@@ -209,6 +209,10 @@ namespace Mirilix.SDK {
 
         private static string GlobalFolder (string appName) {
             return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), appName);
+        }
+
+        private static string DefaultPageSetupFile (string appName) {
+            return Path.Combine(GlobalFolder(appName), DefaultFile);
         }
 
         private static string GlobalFile (string appName, string name) {
