@@ -3,7 +3,6 @@ namespace Example {
     using System.Drawing;
     using System.Windows.Forms;
     using Mirilix.SDK;
-    using Mirilix.SDK.GUI;
     using Mirilix.Tab;
     using Stubs;
 
