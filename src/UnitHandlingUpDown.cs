@@ -168,8 +168,8 @@ namespace Mirilix.Tab
 					temp = m_internalValue * (1.0/12.0);
 					break;
 			}
-			// The number is formatted with the current culture and full precision.
-			text = temp.ToString() + GetUnitSuffix();
+			// The number is formatted with the current culture and two decimals.
+			text = temp.ToString(DOUBLE_FORMAT) + GetUnitSuffix();
 
 			return text;
 		}

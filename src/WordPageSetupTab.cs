@@ -710,7 +710,7 @@ namespace Mirilix.Tab {
                     }
 
                     int iOrientation = m_pageSetup.GetInt("PageOrientation");
-                    if(iOrientation == 2)   m_radioButtonLandscape.Checked = true;
+                    if(iOrientation == 1)   m_radioButtonLandscape.Checked = true;
                     else                    m_radioButtonPortrait.Checked = true;
                     break;
                 case 2:
@@ -934,14 +934,12 @@ namespace Mirilix.Tab {
             }
             
             if(paperSizeType == 2) {
-                // Custom sizes are checked in inches. Text that double.Parse cannot read throws an
-                // exception, which the catch in SaveSettings swallows, so nothing after that point
-                // is saved.
-                double dWidth = double.Parse(m_textBoxWidth.Text);
-                double dHeight = double.Parse(m_textBoxHeight.Text);
+                // Custom sizes are checked in inches. Text that is not a number is refused as an
+                // invalid size.
+                double dWidth, dHeight;
                 // A custom page must be between 1 and 129 inches on each side, inclusive. For
                 // example, 0.5 or 130 is rejected.
-                if((dWidth < 1) || (dWidth > 129)  || (dHeight < 1) || (dHeight > 129)) {
+                if(!double.TryParse(m_textBoxWidth.Text, out dWidth) || !double.TryParse(m_textBoxHeight.Text, out dHeight) || (dWidth < 1) || (dWidth > 129)  || (dHeight < 1) || (dHeight > 129)) {
                     PushbuttonPub.MsgBox(Handle, "PAGE_SETUP_INVALID_CUSTOM_PAGE_SIZE");
                     FindForm().DialogResult = DialogResult.None;
                     return false;
@@ -1118,6 +1116,7 @@ namespace Mirilix.Tab {
                         }
                     }
                 }
+                form.Dispose();
             } catch (Exception) { }
         }
 

@@ -157,6 +157,11 @@ public sealed class PageSetupTabTests : IDisposable {
             UnitHandlingUpDown top = Margin(dialog, "Top");
             top.UpButton();
             Assert.Equal(79.2, top.InternalValue, 9);
+            top.InternalValue = 0;
+            top.UpButton();
+            top.UpButton();
+            top.UpButton();
+            Assert.Equal("0.30\"", top.Text);
             top.Text = "2 cm";
             top.Unit = UnitHandlingUpDown.UnitHandlingEnum.CM;
             top.DownButton();
@@ -173,7 +178,7 @@ public sealed class PageSetupTabTests : IDisposable {
         Open(dialog => {
             Assert.Equal(new[] { "Native", "Custom", "Alpha" }, PageSetups(dialog).Items.Cast<object>().Select(item => item.ToString()));
             Assert.Equal("Alpha", PageSetups(dialog).Text);
-            Assert.Equal("0.5\"", Margin(dialog, "Top").Text);
+            Assert.Equal("0.50\"", Margin(dialog, "Top").Text);
             Assert.True(Find<RadioButton>(dialog, "radioButtonBlackAndWhite").Checked);
             Assert.True(Margin(dialog, "Top").Enabled);
         });
@@ -181,7 +186,7 @@ public sealed class PageSetupTabTests : IDisposable {
         m_doc.PageSetup.Initialize(m_doc, pbPageSetupTypeEnu.pbNative);
         Open(dialog => {
             Assert.Equal(0, PageSetups(dialog).SelectedIndex);
-            Assert.Equal("1\"", Margin(dialog, "Top").Text);
+            Assert.Equal("1.00\"", Margin(dialog, "Top").Text);
             Assert.Equal("1.25\"", Margin(dialog, "Left").Text);
             Assert.Equal("8.50", Find<TextBox>(dialog, "textBoxWidth").Text);
             Assert.False(Margin(dialog, "Top").Enabled);
@@ -196,12 +201,12 @@ public sealed class PageSetupTabTests : IDisposable {
             PageSetups(dialog).SelectedIndex = 2;
             Assert.Equal(2, m_doc.PageSetup.GetInt("UsePageSetup"));
             Assert.Equal("Alpha", m_doc.PageSetup.GetString("GlobalPageSetupSelected"));
-            Assert.Equal("0.5\"", Margin(dialog, "Top").Text);
+            Assert.Equal("0.50\"", Margin(dialog, "Top").Text);
             Assert.True(Margin(dialog, "Top").Enabled);
 
             PageSetups(dialog).SelectedIndex = 0;
             Assert.Equal(0, m_doc.PageSetup.GetInt("UsePageSetup"));
-            Assert.Equal("1\"", Margin(dialog, "Top").Text);
+            Assert.Equal("1.00\"", Margin(dialog, "Top").Text);
             Assert.False(Margin(dialog, "Top").Enabled);
         });
     }
@@ -212,15 +217,15 @@ public sealed class PageSetupTabTests : IDisposable {
         m_doc.SetVariable("CustomPageSetup", "PaperMarginTop=144\n");
         Open(dialog => {
             CheckBox standard = Find<CheckBox>(dialog, "checkBoxUseStandardMargins");
-            Assert.Equal("2\"", Margin(dialog, "Top").Text);
+            Assert.Equal("2.00\"", Margin(dialog, "Top").Text);
 
             standard.Checked = true;
-            Assert.Equal("1\"", Margin(dialog, "Top").Text);
+            Assert.Equal("1.00\"", Margin(dialog, "Top").Text);
             Assert.False(Margin(dialog, "Top").Enabled);
             Assert.Equal(1, m_doc.PageSetup.GetInt("UsePageSetup"));
 
             standard.Checked = false;
-            Assert.Equal("2\"", Margin(dialog, "Top").Text);
+            Assert.Equal("2.00\"", Margin(dialog, "Top").Text);
             Assert.True(Margin(dialog, "Top").Enabled);
         });
     }
@@ -299,6 +304,7 @@ public sealed class PageSetupTabTests : IDisposable {
 
     [Theory]
     [InlineData("Custom", "0.5", "Scale", "1\"", "PAGE_SETUP_INVALID_CUSTOM_PAGE_SIZE")]
+    [InlineData("Custom", "abc", "Scale", "1\"", "PAGE_SETUP_INVALID_CUSTOM_PAGE_SIZE")]
     [InlineData("Custom", "23", "Scale", "1\"", "WORD_PAGE_SETUP_C_LIMITATION")]
     [InlineData("ARCH D", null, "Scale", "1\"", "WORD_PAGE_SETUP_C_LIMITATION")]
     [InlineData("Custom", "10", "Scale", "abc", "WORD_PAGE_SETUP_INVALID_MARGINS")]
@@ -361,7 +367,7 @@ public sealed class PageSetupTabTests : IDisposable {
             Assert.Equal(new[] { "Native", "Custom", "Alpha", "Wide" }, PageSetups(dialog).Items.Cast<object>().Select(item => item.ToString()));
             Assert.Equal("Custom", PageSetups(dialog).Text);
             PageSetups(dialog).SelectedIndex = 3;
-            Assert.Equal("3\"", Margin(dialog, "Top").Text);
+            Assert.Equal("3.00\"", Margin(dialog, "Top").Text);
         }, addWide);
         Assert.Equal(new[] { "Alpha.txt", "Wide.txt" }, Directory.GetFiles(GlobalFolder).Select(Path.GetFileName).OrderBy(name => name));
 
