@@ -149,7 +149,7 @@ namespace Mirilix.Tab
 		// -----------------
 		string GetStringFromUnit()
 		{
-			string text = ""; double temp=0.0;
+			double temp=0.0;
 			switch (m_Unit)
 			{
 				case UnitHandlingEnum.Inches:
@@ -169,9 +169,7 @@ namespace Mirilix.Tab
 					break;
 			}
 			// The number is formatted with the current culture and two decimals.
-			text = temp.ToString(DOUBLE_FORMAT) + GetUnitSuffix();
-
-			return text;
+			return temp.ToString(DOUBLE_FORMAT) + GetUnitSuffix();
 		}
 
 		double GetPointValueFromUnit(double inputvalue)
